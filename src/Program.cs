@@ -11,9 +11,7 @@ namespace wsprMsgConv
                 System.Console.WriteLine("Enter filename of file (output of WSPRcode.exe)");
                 return;
             }
-            string FillChar = FillBuffer(args[0]);
-            string Output = MsgToBytes(FillChar);
-            System.Console.Write(Output); 
+            System.Console.Write(MsgToBytes(FillBuffer(args[0])));
 
         }
         static string FillBuffer(string filename)
