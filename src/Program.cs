@@ -16,18 +16,18 @@ namespace wsprMsgConv
         }
         static string FillBuffer(string filename)
         {
-            string FillChar = "";
-            String VPRecord;
+            string Symbols = "";
+            String Line;
             bool RecordSoFar=false;
             System.IO.TextReader fl = new System.IO.StreamReader(filename);
-            VPRecord = fl.ReadLine();
-            while (VPRecord != null)
+            Line = fl.ReadLine();
+            while (Line != null)
             {
-                if ((VPRecord.IndexOf("Channel symbols:")) >= 0)
+                if ((Line.IndexOf("Channel symbols:")) >= 0)
                 {
                     // The heading line is skipped, so any digits on it are not counted as symbols.
                     RecordSoFar = true;
-                    VPRecord = fl.ReadLine();
+                    Line = fl.ReadLine();
                 }
                 else
                 {
@@ -35,24 +35,24 @@ namespace wsprMsgConv
                     {
                         // A blank line ends the symbol block, so digits on later lines are not
                         // collected.
-                        if (VPRecord.Trim().Length <= 0)
+                        if (Line.Trim().Length <= 0)
                         {
                             RecordSoFar = false;
                         }
-                        for (int ChrX = 0; ChrX < VPRecord.Length; ChrX++)
+                        for (int ChrX = 0; ChrX < Line.Length; ChrX++)
                         {
-                            char TmpChr = VPRecord[ChrX];
+                            char TmpChr = Line[ChrX];
                             if (TmpChr >= '0' && TmpChr <= '3')
                             {
-                                FillChar += TmpChr;
+                                Symbols += TmpChr;
                             }
                         }
                     }
-                    VPRecord = fl.ReadLine();
+                    Line = fl.ReadLine();
                 }
             }
             fl.Close();
-            return FillChar;
+            return Symbols;
         }
         static string MsgToBytes(string msg)
         {
