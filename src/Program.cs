@@ -62,7 +62,7 @@ namespace wsprMsgConv
                 return null; // Framing error
             }
             msg += "00"; // Add two extra symbols to make divisible by 4
-            string Msg = "";
+            string HexBytes = "";
             // 164 padded symbols make 41 bytes; the last byte holds symbols 160 and 161 followed
             // by the two zero pads.
             for (int X = 0; X < 164; X += 4)
@@ -75,9 +75,9 @@ namespace wsprMsgConv
                     // term in 0..3, so each value is 0..255.
                     tmp = tmp * 4 + (msg[X + Y] - 0x30);
                 }
-                Msg += ("0x" + tmp.ToString("x") + ", ");
+                HexBytes += ("0x" + tmp.ToString("x") + ", ");
             }
-            return Msg;
+            return HexBytes;
 
         }
     }
