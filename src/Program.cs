@@ -56,7 +56,7 @@ namespace wsprMsgConv
         }
         static string MsgToBytes(string msg)
         {
-            // Any other count returns null, which Main then writes as an empty line.
+            // Any other count returns null, for which Main prints nothing.
             if (msg.Length != 162)
             {
                 return null; // Framing error
